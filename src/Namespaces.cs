@@ -1,0 +1,7 @@
+namespace Obsalin.Shared.Common
+{
+}
+
+namespace Obsalin.Autoscout24Es.Properties
+{
+}
