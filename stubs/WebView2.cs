@@ -37,7 +37,6 @@ namespace Microsoft.Web.WebView2.Core
 
     public class CoreWebView2WebResourceResponse
     {
-        public int StatusCode { get; set; }
     }
 
     public class CoreWebView2WebResourceRequestedEventArgs : EventArgs
@@ -49,7 +48,7 @@ namespace Microsoft.Web.WebView2.Core
     {
         public CoreWebView2WebResourceResponse CreateWebResourceResponse(Stream content, int statusCode, string reasonPhrase, string headers)
         {
-            return new CoreWebView2WebResourceResponse { StatusCode = statusCode };
+            return new CoreWebView2WebResourceResponse();
         }
     }
 

@@ -64,7 +64,7 @@ namespace Obsalin.Tests
         public void StartScrapesEveryTargetAndSavesTheEmptiedSession()
         {
             string page = Page("dealer.html", "<h1>Dealer</h1>");
-            using (var form = Open(NewSession(0, page, Page("gone.html", "") + "-missing")))
+            using (var form = Open(NewSession(0, page, page.Replace("dealer", "missing"))))
             {
                 form.Category.Text = "Coches";
                 form.LimitResults.Value = 7;
