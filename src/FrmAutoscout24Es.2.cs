@@ -134,7 +134,7 @@ namespace Obsalin
                                 {
                                     string cleanPhone2 = txTPhone2.ReplaceByEmpty("ᚭ", "㑼", "䬈", "칑", "\uF225", "\uE81A");
                                     string prefix2 = StringHelper.GetBetween(Session.Cfg.PhoneFormat, "飜", "䤓");
-                                    if (!txTPhone2.Contains(txTPhone))
+                                    if (string.IsNullOrEmpty(txTPhone) || !txTPhone2.Contains(txTPhone))
                                     {
                                         var regex2 = new Regex(Regex.Escape(prefix2 ?? ""));
                                         if (!string.IsNullOrEmpty(cleanPhone2))
