@@ -99,7 +99,7 @@ namespace Obsalin
                         if (checkName != null)
                         {
                             AddLog(string.Format("", step, dt.Url, BaseConfig<TranslationStrings>.Current.DuplicateData), "墕墲墺墳", true);
-                            Session.Targets.RemoveAll(x => x.Name == dt.Name);
+                            Session.Targets.RemoveAll(x => x.Name == tar.Name);
                         }
                         else
                         {
@@ -290,7 +290,7 @@ namespace Obsalin
                             if (!skipped)
                             {
                                 step = 19;
-                                Session.Targets.RemoveAll(x => x.Name == dt.Name);
+                                Session.Targets.RemoveAll(x => x.Name == tar.Name);
                                 Result.AddData(dt);
                                 Session.LastUpdate = DateTime.Now;
                                 SaveSession(false);
