@@ -250,28 +250,30 @@ namespace Obsalin
                                             string mapPlace = mapUrl.Split("Ⅷ", StringSplitOptions.None).LastOrDefault();
                                             var handler = new HttpClientHandler();
                                             handler.UseDefaultCredentials = false;
-                                            var client = new HttpClient(handler);
-                                            HttpResponseMessage response = await client.GetAsync(mapUrl);
-                                            step = 22;
-                                            if (response.IsSuccessStatusCode)
+                                            using (var client = new HttpClient(handler))
+                                            using (HttpResponseMessage response = await client.GetAsync(mapUrl))
                                             {
-                                                string body = await response.Content.ReadAsStringAsync();
-                                                string coordinates = StringHelper.GetBetween(body, "", "멄");
-                                                if (!string.IsNullOrEmpty(coordinates))
+                                                step = 22;
+                                                if (response.IsSuccessStatusCode)
                                                 {
-                                                    string Latitude = coordinates.Split("∇", StringSplitOptions.None).FirstOrDefault();
-                                                    string Longitude = coordinates.Split("蘍", StringSplitOptions.None).LastOrDefault();
-                                                    dt.Latitude = Latitude;
-                                                    dt.Longitude = Longitude;
-                                                    dt.Location = string.Concat(new[]
+                                                    string body = await response.Content.ReadAsStringAsync();
+                                                    string coordinates = StringHelper.GetBetween(body, "", "멄");
+                                                    if (!string.IsNullOrEmpty(coordinates))
                                                     {
-                                                        "",
-                                                        mapPlace,
-                                                        "쾀",
-                                                        Latitude,
-                                                        "᎑",
-                                                        Longitude
-                                                    });
+                                                        string Latitude = coordinates.Split("∇", StringSplitOptions.None).FirstOrDefault();
+                                                        string Longitude = coordinates.Split("蘍", StringSplitOptions.None).LastOrDefault();
+                                                        dt.Latitude = Latitude;
+                                                        dt.Longitude = Longitude;
+                                                        dt.Location = string.Concat(new[]
+                                                        {
+                                                            "",
+                                                            mapPlace,
+                                                            "쾀",
+                                                            Latitude,
+                                                            "᎑",
+                                                            Longitude
+                                                        });
+                                                    }
                                                 }
                                             }
                                         }
