@@ -347,7 +347,7 @@ namespace Obsalin
             }
             catch (Exception e)
             {
-                AddLog(string.Format("Execute() {0}", step, e.Message), "噺噍噍噐噍", true);
+                AddLog(string.Format("Execute() {0} {1}", step, e.Message), "噺噍噍噐噍", true);
             }
         }
     }
