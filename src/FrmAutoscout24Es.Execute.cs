@@ -35,15 +35,15 @@ namespace Obsalin
                     this.Progres.Maximum = total;
                 }));
                 step = 2;
-                var tars = Session.Targets.ToList();
-                foreach (var tar in tars)
+                var targets = Session.Targets.ToList();
+                foreach (var target in targets)
                 {
                     if (!Session.IsProcessing)
                     {
                         return;
                     }
                     step = 3;
-                    var dt = tar.Adapt<Lead>();
+                    var dt = target.Adapt<Lead>();
                     index = index + 1;
                     url = dt.Url;
                     AddLog(string.Format("⠛⡐⠝⡀⡈⠛⡑⠝⡏⠛⡒⠝⡉⡀⡚⡀⠛⡓⠝", BaseConfig<TranslationStrings>.Current.GetDetail, index, total, dt.Name), "\uE310\uE337\uE33F\uE336", true);
@@ -56,8 +56,8 @@ namespace Obsalin
                         return;
                     }
                     step = 4;
-                    HtmlElement listcard2 = await WebView2Helper.FindElementSafe(Driver, "", true);
-                    if (listcard2 == null)
+                    HtmlElement listCard = await WebView2Helper.FindElementSafe(Driver, "", true);
+                    if (listCard == null)
                     {
                         AddLog(string.Format("㊥㊇㊖㊦㊇㊖㊃㊋㊎㋂㊑㊖㊇㊒㋂㊙㋒㊟㋂㋘㋂㊙㋓㊟㋂㋏㋂㊙㋐㊟", step, dt.Url, BaseConfig<TranslationStrings>.Current.DetailDataNotFound), "ﱡﱗﱄﱘ", true);
                         Session.Targets.RemoveAll(x => x.Name == dt.Name);
@@ -66,11 +66,11 @@ namespace Obsalin
                     {
                         step = 5;
                         string link = "";
-                        HtmlElement linkidd2 = await WebView2Helper.FindElementSafe(Driver, "", true);
-                        if (linkidd2 != null)
+                        HtmlElement linkElement = await WebView2Helper.FindElementSafe(Driver, "", true);
+                        if (linkElement != null)
                         {
-                            await linkidd2.ScrollIntoViewIfNeededAsync();
-                            link = await linkidd2.EvaluateFunctionAsync<string>("", new object[] { linkidd2 });
+                            await linkElement.ScrollIntoViewIfNeededAsync();
+                            link = await linkElement.EvaluateFunctionAsync<string>("", new object[] { linkElement });
                             dt.ExtId = StringHelper.GetBetween(link, "", "").Trim();
                         }
                         step = 7;
@@ -80,10 +80,10 @@ namespace Obsalin
                             Session.Targets.RemoveAll(x => x.Name == dt.Name);
                         }
                         step = 6;
-                        HtmlElement namedd2 = await WebView2Helper.FindElementSafe(Driver, "", true);
-                        if (namedd2 != null)
+                        HtmlElement nameElement = await WebView2Helper.FindElementSafe(Driver, "", true);
+                        if (nameElement != null)
                         {
-                            dt.Name = await namedd2.EvaluateFunctionAsync<string>("⭁⬄⬙⬚⬄⭁⬊⭍⭊⭊⭁⭖⭰⭁⭜⭐", new object[] { namedd2 });
+                            dt.Name = await nameElement.EvaluateFunctionAsync<string>("⭁⬄⬙⬚⬄⭁⬊⭍⭊⭊⭁⭖⭰⭁⭜⭐", new object[] { nameElement });
                         }
                         else
                         {
@@ -91,7 +91,7 @@ namespace Obsalin
                         }
                         if (string.IsNullOrEmpty(dt.ExtId))
                         {
-                            string baseUri = await listcard2.GetBaseUriAsync();
+                            string baseUri = await listCard.GetBaseUriAsync();
                             dt.ExtId = baseUri.SplitLast("\uDEF7", false);
                         }
                         step = 9;
@@ -99,22 +99,22 @@ namespace Obsalin
                         if (checkName != null)
                         {
                             AddLog(string.Format("", step, dt.Url, BaseConfig<TranslationStrings>.Current.DuplicateData), "墕墲墺墳", true);
-                            Session.Targets.RemoveAll(x => x.Name == tar.Name);
+                            Session.Targets.RemoveAll(x => x.Name == target.Name);
                         }
                         else
                         {
-                            var txTPhone = "";
-                            var txTPhone2 = "";
+                            var phoneText = "";
+                            var phone2Text = "";
                             step = 10;
                             HtmlElement phone = await WebView2Helper.FindElementSafe(Driver, "\u0604\u0604يٰولمٟيقم٘\u0603٫وهي٘٘؇؋،٨لمٟيوٟٴهقمـ،\u0602ٶ", true);
                             if (phone != null)
                             {
-                                txTPhone = await phone.EvaluateFunctionAsync<string>("", new object[] { phone });
-                                txTPhone = txTPhone.ReplaceByEmpty("掗掆掏揙");
+                                phoneText = await phone.EvaluateFunctionAsync<string>("", new object[] { phone });
+                                phoneText = phoneText.ReplaceByEmpty("掗掆掏揙");
                                 step = 9;
-                                if (!string.IsNullOrEmpty(txTPhone))
+                                if (!string.IsNullOrEmpty(phoneText))
                                 {
-                                    string cleanPhone = txTPhone.ReplaceByEmpty("ឍ", "뭜", "ퟻ", "ꯗ", "跚", "魆");
+                                    string cleanPhone = phoneText.ReplaceByEmpty("ឍ", "뭜", "ퟻ", "ꯗ", "跚", "魆");
                                     string prefix = StringHelper.GetBetween(Session.Cfg.PhoneFormat, "딤", "ᳩ");
                                     var regex = new Regex(Regex.Escape(prefix ?? ""));
                                     if (!string.IsNullOrEmpty(cleanPhone))
@@ -127,14 +127,14 @@ namespace Obsalin
                             HtmlElement phone2 = await WebView2Helper.FindElementSafe(Driver, "", true);
                             if (phone2 != null)
                             {
-                                txTPhone2 = await phone2.EvaluateFunctionAsync<string>("", new object[] { phone2 });
-                                txTPhone2 = txTPhone2.ReplaceByEmpty("\uF8E8\uF8F9\uF8F0\uF8A6");
+                                phone2Text = await phone2.EvaluateFunctionAsync<string>("", new object[] { phone2 });
+                                phone2Text = phone2Text.ReplaceByEmpty("\uF8E8\uF8F9\uF8F0\uF8A6");
                                 step = 11;
-                                if (!string.IsNullOrEmpty(txTPhone2))
+                                if (!string.IsNullOrEmpty(phone2Text))
                                 {
-                                    string cleanPhone2 = txTPhone2.ReplaceByEmpty("ᚭ", "㑼", "䬈", "칑", "\uF225", "\uE81A");
+                                    string cleanPhone2 = phone2Text.ReplaceByEmpty("ᚭ", "㑼", "䬈", "칑", "\uF225", "\uE81A");
                                     string prefix2 = StringHelper.GetBetween(Session.Cfg.PhoneFormat, "飜", "䤓");
-                                    if (string.IsNullOrEmpty(txTPhone) || !txTPhone2.Contains(txTPhone))
+                                    if (string.IsNullOrEmpty(phoneText) || !phone2Text.Contains(phoneText))
                                     {
                                         var regex2 = new Regex(Regex.Escape(prefix2 ?? ""));
                                         if (!string.IsNullOrEmpty(cleanPhone2))
@@ -197,11 +197,11 @@ namespace Obsalin
                                 step = 16;
                                 if (!string.IsNullOrEmpty(dt.Reviews))
                                 {
-                                    HtmlElement hovertk = await WebView2Helper.FindElementSafe(Driver, "", true);
-                                    if (hovertk != null)
+                                    HtmlElement ratingHover = await WebView2Helper.FindElementSafe(Driver, "", true);
+                                    if (ratingHover != null)
                                     {
-                                        await hovertk.HoverAsync();
-                                        await hovertk.HoverAsync();
+                                        await ratingHover.HoverAsync();
+                                        await ratingHover.HoverAsync();
                                         HtmlElement rating = await WebView2Helper.FindElementSafe(Driver, "", true);
                                         if (rating != null)
                                         {
@@ -239,8 +239,8 @@ namespace Obsalin
                                         HtmlElement email = await WebView2Helper.FindElementSafe(Driver, "", true);
                                         if (email != null)
                                         {
-                                            var href1 = await email.EvaluateFunctionAsync<string>("", new object[] { email });
-                                            dt.Email = href1.Replace("mailto:", "");
+                                            var emailHref = await email.EvaluateFunctionAsync<string>("", new object[] { email });
+                                            dt.Email = emailHref.Replace("mailto:", "");
                                         }
                                         step = 21;
                                         HtmlElement mapLink = await WebView2Helper.FindElementSafe(Driver, "︢︢﹤﹫ﹿ\uFE6C﹠﹨﹖\uFE6E﹢﹣ﹹ\uFE6C﹤﹣ﹾ︥﹍﹩\uFE6Cﹹ\uFE6C︠ﹹ﹨ﹾﹹ﹤﹩︭︪︡\uFE6E﹢﹣ﹹ\uFE6C\uFE6Eﹹ︠﹠\uFE6Cﹽ︪︤﹐", true);
@@ -260,18 +260,18 @@ namespace Obsalin
                                                     string coordinates = StringHelper.GetBetween(body, "", "멄");
                                                     if (!string.IsNullOrEmpty(coordinates))
                                                     {
-                                                        string Latitude = coordinates.Split("∇", StringSplitOptions.None).FirstOrDefault();
-                                                        string Longitude = coordinates.Split("蘍", StringSplitOptions.None).LastOrDefault();
-                                                        dt.Latitude = Latitude;
-                                                        dt.Longitude = Longitude;
+                                                        string latitude = coordinates.Split("∇", StringSplitOptions.None).FirstOrDefault();
+                                                        string longitude = coordinates.Split("蘍", StringSplitOptions.None).LastOrDefault();
+                                                        dt.Latitude = latitude;
+                                                        dt.Longitude = longitude;
                                                         dt.Location = string.Concat(new[]
                                                         {
                                                             "",
                                                             mapPlace,
                                                             "쾀",
-                                                            Latitude,
+                                                            latitude,
                                                             "᎑",
-                                                            Longitude
+                                                            longitude
                                                         });
                                                     }
                                                 }
@@ -292,7 +292,7 @@ namespace Obsalin
                             if (!skipped)
                             {
                                 step = 19;
-                                Session.Targets.RemoveAll(x => x.Name == tar.Name);
+                                Session.Targets.RemoveAll(x => x.Name == target.Name);
                                 Result.AddData(dt);
                                 Session.LastUpdate = DateTime.Now;
                                 SaveSession(false);
@@ -339,11 +339,11 @@ namespace Obsalin
                 }
                 step = 25;
                 this.Browser.WebView.CoreWebView2.Navigate(url);
-                string LogUpdate = BaseConfig<TranslationStrings>.Current.Completed
+                string completedMessage = BaseConfig<TranslationStrings>.Current.Completed
                     .Replace("{0}", ToolName);
 
-                AddLog(LogUpdate, "꾁꾦꾮꾧", true);
-                ShowSuccessDialog(LogUpdate, true);
+                AddLog(completedMessage, "꾁꾦꾮꾧", true);
+                ShowSuccessDialog(completedMessage, true);
             }
             catch (Exception e)
             {

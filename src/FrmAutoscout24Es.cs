@@ -155,8 +155,8 @@ namespace Obsalin
         {
             if (!string.IsNullOrEmpty(this.Session.Cfg.FilterUrls))
             {
-                var spt = this.Session.Cfg.FilterUrls.Split("".RXSXAazNvnzUFHW(), StringSplitOptions.None);
-                this.Browser.InitFilterUrl(spt, Microsoft.Web.WebView2.Core.CoreWebView2WebResourceContext.All);
+                var urls = this.Session.Cfg.FilterUrls.Split("".RXSXAazNvnzUFHW(), StringSplitOptions.None);
+                this.Browser.InitFilterUrl(urls, Microsoft.Web.WebView2.Core.CoreWebView2WebResourceContext.All);
             }
         }
 
